@@ -2539,28 +2539,25 @@ public class LevelSelectManager : MonoBehaviour
         selectedWorld = 0;
 
         LevelSelectControler.Instance.worldsScrollRectHolder.GetComponent<ScrollRectSnapController>().currentElement = GlobalVariables.selectedWorld;
-        // This places the carousel using the y axis and a reversed snap index, unlike the x-axis
-        // placement used elsewhere in this class.
-        LevelSelectControler.Instance.worldsScrollRectHolder.GetComponent<ScrollRectSnapController>().newLerpPosition = new Vector3(0f, LevelSelectControler.Instance.worldsScrollRectHolder.GetComponent<ScrollRectSnapController>().snapPositions[LevelSelectControler.Instance.worldsScrollRectHolder.GetComponent<ScrollRectSnapController>().listOfElements.Count - GlobalVariables.selectedWorld - 1], 0f);
+        LevelSelectControler.Instance.worldsScrollRectHolder.GetComponent<ScrollRectSnapController>().newLerpPosition = new Vector3(LevelSelectControler.Instance.worldsScrollRectHolder.GetComponent<ScrollRectSnapController>().snapPositions[GlobalVariables.selectedWorld], 0f, 0f);
         LevelSelectControler.Instance.worldsScrollRectHolder.transform.localPosition = LevelSelectControler.Instance.worldsScrollRectHolder.GetComponent<ScrollRectSnapController>().newLerpPosition;
         LevelSelectControler.Instance.worldLevelAnimator.Play("WorldSelectedLevelSelectionVisible", 0, 0);
 
-        // Refreshes with child selectedWorld + 1, not selectedWorld as WorldSelected uses.
-        StartCoroutine(RefreshLevelsCoroutine(LevelSelectControler.Instance.levelsScrollRectsHolder.transform.GetChild(selectedWorld + 1).gameObject));
+        StartCoroutine(RefreshLevelsCoroutine(LevelSelectControler.Instance.levelsScrollRectsHolder.transform.GetChild(selectedWorld).gameObject));
 
-        // Level 1 is named by the path "World1ScrollRect/ScrollObjectHolder/Level1". If it is a
-        // type 10 level, its play button, which is hidden at 5 stars, is shown again.
+        // If level 1 is a type 10 level, its play button, which is hidden at 5 stars, is shown
+        // again.
         if (GlobalVariables.levelTypes[0][0] == 10)
         {
-            LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("World1ScrollRect/ScrollObjectHolder/Level1").GetComponent<LevelInterface>().playButtonGameObject.SetActive(true);
+            LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("LevelsHolder1/Holder/Level1").GetComponent<LevelInterface>().playButtonGameObject.SetActive(true);
         }
 
-        LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("World1ScrollRect/ScrollObjectHolder/Level1").GetComponent<LevelInterface>().pointsToNextStarHolder.SetActive(true);
-        LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("World1ScrollRect/ScrollObjectHolder/Level1").GetComponent<LevelInterface>().star1FillImage.fillAmount = 0.0f;
-        LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("World1ScrollRect/ScrollObjectHolder/Level1").GetComponent<LevelInterface>().star2FillImage.fillAmount = 0.0f;
-        LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("World1ScrollRect/ScrollObjectHolder/Level1").GetComponent<LevelInterface>().star3FillImage.fillAmount = 0.0f;
-        LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("World1ScrollRect/ScrollObjectHolder/Level1").GetComponent<LevelInterface>().star4FillImage.fillAmount = 0.0f;
-        LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("World1ScrollRect/ScrollObjectHolder/Level1").GetComponent<LevelInterface>().star5FillImage.fillAmount = 0.0f;
+        LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("LevelsHolder1/Holder/Level1").GetComponent<LevelInterface>().pointsToNextStarHolder.SetActive(true);
+        LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("LevelsHolder1/Holder/Level1").GetComponent<LevelInterface>().star1FillImage.fillAmount = 0.0f;
+        LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("LevelsHolder1/Holder/Level1").GetComponent<LevelInterface>().star2FillImage.fillAmount = 0.0f;
+        LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("LevelsHolder1/Holder/Level1").GetComponent<LevelInterface>().star3FillImage.fillAmount = 0.0f;
+        LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("LevelsHolder1/Holder/Level1").GetComponent<LevelInterface>().star4FillImage.fillAmount = 0.0f;
+        LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("LevelsHolder1/Holder/Level1").GetComponent<LevelInterface>().star5FillImage.fillAmount = 0.0f;
 
         PlayerPrefs.Save();
 
