@@ -33,10 +33,11 @@ public class Menu
         return Run(new string[0], commands);
     }
 
-    /// <summary>The show line of the object at this path, as printed last.</summary>
-    public static string Shown(string output, string path)
+    /// <summary>The show line of the object at this path: the last one printed, or the first.</summary>
+    public static string Shown(string output, string path, bool first = false)
     {
-        return output.Split('\n').Last(line => line.StartsWith(path + " "));
+        string[] lines = output.Split('\n').Where(line => line.StartsWith(path + " ")).ToArray();
+        return first ? lines.First() : lines.Last();
     }
 
     public string Saved(string key)
