@@ -35,7 +35,7 @@ public class LevelStartTests
     public void LevelOfAWorldOutsideTheBuildIsDownloadedOnceAndKept()
     {
         Menu menu = new Menu();
-        string first = menu.Run(new[] { WorldFourOpen }, "WorldSelected 3", "wait 1", "LevelSelected 0", "show downloadingPopup", "wait 2.1");
+        string first = menu.RunWith(new[] { WorldFourOpen }, "WorldSelected 3", "wait 1", "LevelSelected 0", "show downloadingPopup", "wait 2.1");
         string second = menu.Run("WorldSelected 3", "wait 1", "LevelSelected 0", "wait 2.1");
 
         Assert.Contains("animation Canvas/downloadingPopup Open\nrequest http://localhost/bundles/world4.bundle Success", first);
@@ -49,7 +49,7 @@ public class LevelStartTests
     [Fact]
     public void ContentAddressThatDoesNotAnswerAsksForTheInternetAndLoadsNothing()
     {
-        string output = new Menu().Run(new[] { WorldFourOpen, "contentAddress=http://offline.invalid/bundles/" }, "WorldSelected 3", "wait 1", "LevelSelected 0", "wait 3", "show noInternetPopup", "show clickBlocker");
+        string output = new Menu().RunWith(new[] { WorldFourOpen, "contentAddress=http://offline.invalid/bundles/" }, "WorldSelected 3", "wait 1", "LevelSelected 0", "wait 3", "show noInternetPopup", "show clickBlocker");
 
         Assert.Contains("request http://offline.invalid/bundles/world4.bundle ConnectionError", output);
         Assert.Contains("animation Canvas/noInternetPopup Open", output);

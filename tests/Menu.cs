@@ -11,7 +11,7 @@ public class Menu
 {
     public readonly string saveFolder = Path.Combine(AppContext.BaseDirectory, "saves", Guid.NewGuid().ToString("N"));
 
-    public string Run(string[] given, params string[] commands)
+    public string RunWith(string[] given, params string[] commands)
     {
         ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
         start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Menu.dll"));
@@ -30,7 +30,7 @@ public class Menu
 
     public string Run(params string[] commands)
     {
-        return Run(new string[0], commands);
+        return RunWith(new string[0], commands);
     }
 
     /// <summary>The show line of the object at this path: the last one printed, or the first.</summary>

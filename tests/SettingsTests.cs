@@ -46,7 +46,7 @@ public class SettingsTests
         Assert.Contains("sound buttonClick\nanimation Canvas/toggleNotificationsAnimator ToggleButtonON", afterOff);
         Assert.DoesNotContain("scheduled", afterOff);
         Assert.Equal("1", menu.Saved("NotificationsOn"));
-        Assert.Contains("animation=ToggleButtonOFF", new Menu().Run(new[] { "NotificationsOn=0" }, "show toggleNotificationsAnimator"));
+        Assert.Contains("animation=ToggleButtonOFF", new Menu().RunWith(new[] { "NotificationsOn=0" }, "show toggleNotificationsAnimator"));
     }
 
     [Fact]
@@ -75,7 +75,7 @@ public class SettingsTests
     {
         string[] codes = { "en", "fr", "de", "ru", "it", "es", "pt", "tr", "nl", "da", "fi", "sv", "sr", "in", "uk" };
         string[] buttons = { "English", "French", "German", "Russian", "Italian", "Spanish", "Portuguese", "Turkish", "Dutch", "Danish", "Finnish", "Swedish", "Serbian", "Indonesian", "Ukrainian" };
-        string output = new Menu().Run(new[] { "Language=uk" }, codes.SelectMany(code => new[] { "ClickedOnLanguage " + code, "show selectYourLanguageText" }).ToArray());
+        string output = new Menu().RunWith(new[] { "Language=uk" }, codes.SelectMany(code => new[] { "ClickedOnLanguage " + code, "show selectYourLanguageText" }).ToArray());
         string[] labels = output.Split('\n').Where(line => line.StartsWith("selectYourLanguageText ")).ToArray();
 
         Assert.Equal(15, labels.Distinct().Count());
