@@ -210,7 +210,8 @@ namespace UnityEngine
 
         public override string Describe()
         {
-            return localPosition.x != 0f ? "x=" + localPosition.x : null;
+            string position = (localPosition.x != 0f ? " x=" + localPosition.x : string.Empty) + (localPosition.y != 0f ? " y=" + localPosition.y : string.Empty);
+            return position == string.Empty ? null : position.Substring(1);
         }
     }
 
