@@ -6,7 +6,7 @@ using System.IO;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         public enum Result { InProgress, Success, ConnectionError, ProtocolError }
 
@@ -45,10 +45,6 @@ namespace UnityEngine.Networking
 
             Engine.Print("request " + url + " " + result);
             return new UnityWebRequestAsyncOperation { isDone = true };
-        }
-
-        public void Dispose()
-        {
         }
     }
 
