@@ -1507,8 +1507,8 @@ public class LevelSelectManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Turning sound off plays no click, since sound is already off. Turning it on plays the click
-    /// after the change would be silenced, so it is played first.
+    /// Turning sound off plays no click, since sound is already off. Turning it on sets the flag
+    /// first, so the click is heard.
     /// </summary>
     public void SoundOnOff()
     {
@@ -1519,9 +1519,8 @@ public class LevelSelectManager : MonoBehaviour
         }
         else
         {
-            SoundManager.Instance.Play_ButtonClick();
-
             SoundManager.soundOn = 1;
+            SoundManager.Instance.Play_ButtonClick();
             LevelSelectControler.Instance.toggleSoundAnimator.Play("ToggleSwitchON", 0, 0f);
         }
 
@@ -2319,11 +2318,9 @@ public class LevelSelectManager : MonoBehaviour
     //native ads
     public void ShowCurrentLevelNativeAd()
     {
-        // Finds the holder by global name. The hide method below addresses the current world's
-        // holder by path instead.
         if (!GlobalVariables.isAmazon && !GlobalVariables.removeAdsBought)
         {
-            FacebookNativeAd currentNativeAdScript = GameObject.Find("NativeAdHolder").GetComponent<FacebookNativeAd>();
+            FacebookNativeAd currentNativeAdScript = LevelSelectControler.Instance.levelsScrollRectsHolder.transform.FindChild("LevelsHolder" + (GlobalVariables.selectedWorld + 1) + "/Holder/NativeAdHolder/NativeAdHolder").GetComponent<FacebookNativeAd>();
             currentNativeAdScript.LoadAd();
         }
     }
@@ -2604,20 +2601,20 @@ public class LevelSelectManager : MonoBehaviour
 
     /// <summary>
     /// Values under 1000 are printed as they are. Larger values use a space as the thousands
-    /// separator, with the part below 1000 always printed as "000".
+    /// separator, each group after the first with three digits.
     /// </summary>
     public string FormatPointsText(int points)
     {
         string result = string.Empty;
 
-        if (points > 1000000)
+        if (points >= 1000000)
         {
             result += (points / 1000000) + " ";
-            result += ((points % 1000000) / 1000) + " 000";
+            result += ((points % 1000000) / 1000).ToString("000") + " " + (points % 1000).ToString("000");
         }
         else if (points >= 1000)
         {
-            result += (points / 1000) + " 000";
+            result += (points / 1000) + " " + (points % 1000).ToString("000");
         }
         else if (points < 1000)
         {

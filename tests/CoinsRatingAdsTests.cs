@@ -182,9 +182,9 @@ public class CoinsRatingAdsTests
     }
 
     [Fact]
-    public void NativeAdShowAndHideReachTheSameAdOfTheShownList()
+    public void NativeAdShowAndHideReachTheSameAdOfTheChosenWorldAfterItsListHides()
     {
-        string output = new Menu().RunWith(new[] { WorldTwoOpen }, "WorldSelected 1", "wait 1", "ShowCurrentLevelNativeAd", "HideCurrentLevelNativeAd");
+        string output = new Menu().RunWith(new[] { WorldTwoOpen }, "WorldSelected 1", "wait 1", "BackToWorldSelectButton", "wait 1.5", "ShowCurrentLevelNativeAd", "HideCurrentLevelNativeAd");
         string ad = "native ad Canvas/levelsScrollRectsHolder/LevelsHolder2/Holder/NativeAdHolder/NativeAdHolder ";
 
         Assert.Contains(ad + "load: no ad network\n" + ad + "cancel\n" + ad + "hide", output);

@@ -15,7 +15,7 @@ public class SettingsTests
         Assert.DoesNotContain("sound buttonClick", first);
         Assert.Equal("0", soundOff);
         Assert.Contains("animation=ToggleSwitchOFF", Menu.Shown(second, "toggleSoundAnimator"));
-        Assert.Contains("animation Canvas/toggleSoundAnimator ToggleSwitchON\nsound buttonClick", second);
+        Assert.Contains("sound buttonClick\nanimation Canvas/toggleSoundAnimator ToggleSwitchON", second);
         Assert.Equal("1", menu.Saved("SoundOn"));
     }
 
