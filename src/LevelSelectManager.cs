@@ -112,10 +112,10 @@ public class LevelSelectManager : MonoBehaviour
                         if (j == 0)
                         {
                             LevelSelectControler.Instance.worldsScrollRectHolder.transform.Find("World" + (i + 1)).GetComponent<WorldInterface>().unlockedThumbnailHolder.sprite =
-                            LevelSelectControler.Instance.ListaThumbnailovaZaLokacije[int.Parse(GlobalVariables.storyLocations[storyLocationIndex]) - 1];
+                            LevelSelectControler.Instance.ListaThumbnailovaZaLokacije[int.Parse(GlobalVariables.storyLocations[storyLocationIndex - 1]) - 1];
 
                             LevelSelectControler.Instance.worldsScrollRectHolder.transform.Find("World" + (i + 1)).GetComponent<WorldInterface>().lockedThumbnailHolder.sprite =
-                            LevelSelectControler.Instance.ListaThumbnailovaZaLokacije[int.Parse(GlobalVariables.storyLocations[storyLocationIndex]) - 1];
+                            LevelSelectControler.Instance.ListaThumbnailovaZaLokacije[int.Parse(GlobalVariables.storyLocations[storyLocationIndex - 1]) - 1];
                         }
                     }
                     else

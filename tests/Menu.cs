@@ -10,11 +10,12 @@ using System.Linq;
 public class Menu
 {
     public readonly string saveFolder = Path.Combine(AppContext.BaseDirectory, "saves", Guid.NewGuid().ToString("N"));
+    string programFolder = AppContext.BaseDirectory;
 
     public string RunWith(string[] given, params string[] commands)
     {
         ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
-        start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Menu.dll"));
+        start.ArgumentList.Add(Path.Combine(programFolder, "Menu.dll"));
         given.ToList().ForEach(start.ArgumentList.Add);
         start.Environment["PERSISTENT_DATA_PATH"] = saveFolder;
 
@@ -26,6 +27,24 @@ public class Menu
             process.WaitForExit();
             return output;
         }
+    }
+
+    /// <summary>Runs from here on a copy of the program whose GameData.xml has this text replaced.</summary>
+    public Menu WithGameData(string text, string replacement)
+    {
+        programFolder = Path.Combine(saveFolder, "program");
+
+        foreach (string file in Directory.GetFiles(AppContext.BaseDirectory).Where(file => new[] { "Menu.", "Game.", "Stubs." }.Any(Path.GetFileName(file).StartsWith))
+            .Concat(Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources"), "*", SearchOption.AllDirectories)))
+        {
+            string copy = Path.Combine(programFolder, Path.GetRelativePath(AppContext.BaseDirectory, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.Copy(file, copy);
+        }
+
+        string gameData = Path.Combine(programFolder, "Resources", "GameData.xml");
+        File.WriteAllText(gameData, File.ReadAllText(gameData).Replace(text, replacement));
+        return this;
     }
 
     public string Run(params string[] commands)
