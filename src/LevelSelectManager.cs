@@ -1346,7 +1346,7 @@ public class LevelSelectManager : MonoBehaviour
         LevelSelectControler.Instance.loadingHolder.GetComponent<LoadingControler>().IconPlayFirst();
         LevelSelectControler.Instance.loadingHolder.transform.GetChild(0).GetComponent<Animator>().Play("LoadingTransitionArriving", 0, 0f);
 
-        yield return new WaitForSeconds(2.0f);
+        yield return new WaitForSeconds(delay);
 
         Application.LoadLevel("LoadingScene");
     }
@@ -1485,7 +1485,7 @@ public class LevelSelectManager : MonoBehaviour
         {
             // Asks for video reward availability with id 6. Amazon builds only play the click
             // sound.
-            ZenvirixCMS.Instance.IsVideoRewardAvailable(int.Parse("6"));
+            ZenvirixCMS.Instance.IsVideoRewardAvailable(6);
         }
 
         SoundManager.Instance.Play_ButtonClick();
