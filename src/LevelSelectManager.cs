@@ -1570,10 +1570,6 @@ public class LevelSelectManager : MonoBehaviour
         }
     }
 
-    //Changing languages
-    //Set selected label on start
-    //DeselectCurrentlySelectedLanguage
-
     public void ClickedOnLanguage(string newLanguage)
     {
         // Order matters: the old language button is deselected while
