@@ -3,8 +3,6 @@ using Xunit;
 
 public class CoinsRatingAdsTests
 {
-    const string WorldTwoOpen = "StarsPoints_World1=0,0#0,-1#0,-1#0,-1#0,-1#0,-1";
-
     [Fact]
     public void CoinButtonOpensTheShopWithTheStorePricesAndCoinAmounts()
     {
@@ -79,7 +77,7 @@ public class CoinsRatingAdsTests
     public void SecondStartWithWorldTwoOpenAsksForARatingOnce()
     {
         Menu menu = new Menu();
-        string first = menu.RunWith(new[] { WorldTwoOpen }, "show ratePopup");
+        string first = menu.RunWith(new[] { Menu.WorldTwoOpen }, "show ratePopup");
         string second = menu.Run("show ratePopup");
         string third = menu.Run("show ratePopup");
 
@@ -139,7 +137,7 @@ public class CoinsRatingAdsTests
     public void StarRatingWhitensTheStarsUpToItOpensTheStoreAndCloses()
     {
         Menu menu = new Menu();
-        menu.RunWith(new[] { WorldTwoOpen });
+        menu.RunWith(new[] { Menu.WorldTwoOpen });
         string output = menu.Run("RateGameStar 4", "show ratePopup");
 
         Assert.Contains("open market://details?id=com.example.hiddenobjects\nanimation Canvas/ratePopup Close", output);
@@ -153,7 +151,7 @@ public class CoinsRatingAdsTests
     public void RateButtonMarksRatedAndOpensTheStore()
     {
         Menu menu = new Menu();
-        menu.RunWith(new[] { WorldTwoOpen });
+        menu.RunWith(new[] { Menu.WorldTwoOpen });
         string output = menu.Run("RateGameButton");
 
         Assert.Contains("open market://details?id=com.example.hiddenobjects\nanimation Canvas/ratePopup Close\nsound buttonClick", output);
@@ -184,7 +182,7 @@ public class CoinsRatingAdsTests
     [Fact]
     public void NativeAdShowAndHideReachTheSameAdOfTheChosenWorldAfterItsListHides()
     {
-        string output = new Menu().RunWith(new[] { WorldTwoOpen }, "WorldSelected 1", "wait 1", "BackToWorldSelectButton", "wait 1.5", "ShowCurrentLevelNativeAd", "HideCurrentLevelNativeAd");
+        string output = new Menu().RunWith(new[] { Menu.WorldTwoOpen }, "WorldSelected 1", "wait 1", "BackToWorldSelectButton", "wait 1.5", "ShowCurrentLevelNativeAd", "HideCurrentLevelNativeAd");
         string ad = "native ad Canvas/levelsScrollRectsHolder/LevelsHolder2/Holder/NativeAdHolder/NativeAdHolder ";
 
         Assert.Contains(ad + "load: no ad network\n" + ad + "cancel\n" + ad + "hide", output);

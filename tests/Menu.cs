@@ -9,6 +9,9 @@ using System.Linq;
 /// </summary>
 public class Menu
 {
+    /// <summary>Saved progress in which world 2 is open on its first level.</summary>
+    public const string WorldTwoOpen = "StarsPoints_World1=0,0#0,-1#0,-1#0,-1#0,-1#0,-1";
+
     public readonly string saveFolder = Path.Combine(AppContext.BaseDirectory, "saves", Guid.NewGuid().ToString("N"));
     string programFolder = AppContext.BaseDirectory;
 

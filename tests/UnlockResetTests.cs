@@ -4,12 +4,11 @@ using Xunit;
 public class UnlockResetTests
 {
     const string WorldOneDone = "StarsPoints_World0=10000,5#10000,5#0,0#0,-1#0,-1#0,-1";
-    const string WorldTwoOpen = "StarsPoints_World1=0,0#0,-1#0,-1#0,-1#0,-1#0,-1";
 
     [Fact]
     public void WorldUnlockMovesToTheWorldAndPlaysItsUnlockBehindTheClickBlocker()
     {
-        string output = new Menu().RunWith(new[] { WorldOneDone, WorldTwoOpen, "worldLevelUnlock=1_1#0_0" },
+        string output = new Menu().RunWith(new[] { WorldOneDone, Menu.WorldTwoOpen, "worldLevelUnlock=1_1#0_0" },
             "show clickBlocker", "show worldsScrollRectHolder", "wait 3.2", "show World2", "wait 1.9", "show clickBlocker", "show GlobalVariables");
         string world = "animation Canvas/WorldsScrollRect/worldsScrollRectHolder/World2 ";
 
@@ -44,7 +43,7 @@ public class UnlockResetTests
     [Fact]
     public void DeferredUnlockWaitsForTheStartButton()
     {
-        string output = new Menu().RunWith(new[] { WorldOneDone, WorldTwoOpen, "TutorialCompletedRegular=1", "worldLevelUnlock=1_1#0_0", "playWorldUnlockedOnStart=true" },
+        string output = new Menu().RunWith(new[] { WorldOneDone, Menu.WorldTwoOpen, "TutorialCompletedRegular=1", "worldLevelUnlock=1_1#0_0", "playWorldUnlockedOnStart=true" },
             "wait 2", "show GlobalVariables", "PlayButtonPressed", "wait 6", "show GlobalVariables");
 
         Assert.Contains("playWorldUnlockedOnStart=True worldLevelUnlock=\"1_1#0_0\"", Menu.Shown(output, "GlobalVariables", true));
@@ -75,7 +74,7 @@ public class UnlockResetTests
     public void ResettingProgressRewritesTheSaveAndShowsWorldOneAsNew()
     {
         Menu menu = new Menu();
-        string output = menu.RunWith(new[] { WorldOneDone, WorldTwoOpen, "Difficulties_World0=2,2,2,2,2,2", "selectedWorld=1", "StoryLocations=3" },
+        string output = menu.RunWith(new[] { WorldOneDone, Menu.WorldTwoOpen, "Difficulties_World0=2,2,2,2,2,2", "selectedWorld=1", "StoryLocations=3" },
             "WorldSelected 1", "wait 1", "ResetProgress", "wait 1", "show worldsScrollRectHolder", "show LevelsHolder1", "show LevelsHolder2", "show ResetProgressButton", "show GlobalVariables");
         string restarted = menu.Run("show World1/collectedStarsNumberText", "show World2/worldLockedHeaderText");
 
